@@ -58,6 +58,7 @@ public static class Scenes
 
     static void Home()
     {
+        new GameObject("Menu").AddComponent<MenuCreator>();
         Button<opendorrara>("Door", 1);
         new GameObject("Score").AddComponent<heyzapScore>();
         Button<LoadSceneBT>("Play", 2).SceneToLoad = "1";

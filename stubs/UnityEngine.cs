@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace UnityEngine;
@@ -91,8 +92,13 @@ public class WaitForSeconds
 
 public class Object
 {
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-        throw new NotImplementedException();
+    // Adds to the scene a copy of the object with its children, at that position.
+    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+    {
+        var copy = ((GameObject)original).Copy(null);
+        copy.transform.position = position;
+        return copy;
+    }
 
     public static void Destroy(Object obj) => Engine.scene.Remove(obj as GameObject);
 }
@@ -145,6 +151,19 @@ public class GameObject : Object
         return Engine.scene.Find(o => o.activeInHierarchy && o.IsAt(path, path.Length - 1));
     }
 
+    internal GameObject Copy(Transform parent)
+    {
+        var copy = new GameObject(name) { tag = tag, activeSelf = activeSelf };
+        copy.transform.position = transform.position;
+        if (parent != null)
+            copy.transform.SetParent(parent);
+        foreach (var component in components.Where(c => !(c is Transform)))
+            component.CopyTo(copy);
+        foreach (var child in transform.children)
+            child.gameObject.Copy(copy.transform);
+        return copy;
+    }
+
     bool IsAt(string[] path, int i) =>
         name == path[i] && (i == 0 || transform.parent != null && transform.parent.gameObject.IsAt(path, i - 1));
 }
@@ -165,6 +184,14 @@ public class Component : Object
 
     public GUITexture guiTexture => gameObject.GetComponent<GUITexture>();
     public Camera camera => gameObject.GetComponent<Camera>();
+
+    // A copy of this component, fields and all, on that object.
+    internal void CopyTo(GameObject owner)
+    {
+        var copy = (Component)MemberwiseClone();
+        copy.gameObject = owner;
+        owner.components.Add(copy);
+    }
 }
 
 public class MonoBehaviour : Component
@@ -282,7 +309,23 @@ public static class Time
 
 public static class Resources
 {
-    public static Object Load(string path) => throw new NotImplementedException();
+    // Reads Resources/<path>.txt beside the program: a line for each child of the object, its name
+    // and then its components. The object is not in the scene.
+    public static Object Load(string path)
+    {
+        var inScene = Engine.scene.Count;
+        var loaded = new GameObject(path);
+        foreach (var line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt")))
+        {
+            var words = line.Split(' ');
+            var child = new GameObject(words[0]);
+            child.transform.SetParent(loaded.transform);
+            foreach (var component in words.Skip(1))
+                child.AddComponent(Type.GetType("UnityEngine." + component));
+        }
+        Engine.scene.RemoveRange(inScene, Engine.scene.Count - inScene);
+        return loaded;
+    }
 }
 
 public class WWW

@@ -18,6 +18,23 @@ public class GameTests
     }
 
     [Fact]
+    public void LevelGridShowsTheUnlockedLevels()
+    {
+        GameManager.level = new[] { 1, 1, 1, 0, 0, 0, 0, 0, 0, 0 };
+        Scenes.Open("HOME");
+        Scenes.Play(1);
+        Assert.Equal(new Vector3(-16, 1, 0), GameObject.Find("7").transform.position);
+        Assert.Equal(new Vector3(26, 1, 0), GameObject.Find("10").transform.position);
+        for (int n = 1; n <= 10; n++)
+        {
+            var shown = GameObject.Find(n.ToString()).GetComponentsInChildren<TextMesh>();
+            Assert.Equal(n <= 3 ? new[] { n.ToString() } : new string[0], shown.Select(t => t.text));
+            Assert.Equal(n > 3, GameObject.Find(n + "/Locked") != null);
+            Assert.NotNull(GameObject.Find(n + "/" + n));
+        }
+    }
+
+    [Fact]
     public void SceneButtonGoesThroughLoadingToItsLevel()
     {
         Scenes.Open("HOME");
