@@ -8,6 +8,8 @@ public static class Scenes
 {
     // One frame's length, in seconds.
     public const float frame = 0.25f;
+    // The promo banner's autopromoURL, on the promo stand-in.
+    public static string promoURL;
 
     /// <summary>
     /// Plays that many frames, building the scene that each level load names.
@@ -59,6 +61,12 @@ public static class Scenes
     static void Home()
     {
         new GameObject("Menu").AddComponent<MenuCreator>();
+        var promo = Button<getAutoPromo>("Promo", 0);
+        promo.autopromoURL = promoURL;
+        var banner = new GameObject("Banniere");
+        banner.transform.SetParent(promo.transform);
+        banner.SetActive(false);
+        promo.banniere = banner.AddComponent<GUITexture>();
         Button<opendorrara>("Door", 1);
         new GameObject("Score").AddComponent<heyzapScore>();
         Button<LoadSceneBT>("Play", 2).SceneToLoad = "1";

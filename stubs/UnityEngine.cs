@@ -7,6 +7,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 
 namespace UnityEngine;
 
@@ -328,11 +330,30 @@ public static class Resources
     }
 }
 
+// A real HTTP GET, done when it is made: text is the body; error is null on success and a message
+// on any failure. It never throws.
 public class WWW
 {
-    public string text, error;
-    public Texture texture;
-    public WWW(string url) => throw new NotImplementedException();
+    static readonly HttpClient client = new();
+    public readonly string text, error;
+    readonly byte[] bytes;
+
+    public WWW(string url)
+    {
+        try
+        {
+            using var reply = client.GetAsync(url).Result;
+            bytes = reply.EnsureSuccessStatusCode().Content.ReadAsByteArrayAsync().Result;
+            text = Encoding.UTF8.GetString(bytes);
+        }
+        catch (Exception e)
+        {
+            error = e.GetBaseException().Message;
+        }
+    }
+
+    // The downloaded bytes; nothing is decoded.
+    public Texture texture => new Texture { bytes = bytes };
 }
 
 public static class Debug
