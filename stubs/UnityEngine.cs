@@ -383,6 +383,7 @@ public record struct Vector3(float x, float y, float z)
     public Vector3 normalized => new Vector3(x / magnitude, y / magnitude, z / magnitude);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+    public override string ToString() => $"({x}, {y}, {z})";
 }
 
 public struct Quaternion
