@@ -284,7 +284,7 @@ public struct Touch
     public TouchPhase phase;
 }
 
-public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+public enum TouchPhase { Began, Ended }
 
 public static class Application
 {
