@@ -22,6 +22,7 @@ public class LoadSceneBT : MonoBehaviour
         guiTexture.color = c;
         if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition) && !clicked)
         {
+            clicked = true;
             var _c = guiTexture.color;
             _c.a = ((float)(0.1f));
             guiTexture.color = _c;

@@ -32,9 +32,10 @@ public class getAutoPromo : MonoBehaviour
             string ts = www.text;
             var delimiters = new string[]{"###"};
             Array arr = new Array();
-            // A reply without ### yields a single piece, so reading arr[1] throws and the
-            // coroutine stops.
+            // A reply without ### yields a single piece: the coroutine then stops with no banner.
             arr = ((Array)(ts.Split(delimiters, System.StringSplitOptions.None)));
+            if (arr.length < 2)
+                yield break;
             marketurl = ((string)((RuntimeServices.Coerce(arr[0], typeof(string)) as string)));
             picurl = ((string)((RuntimeServices.Coerce(arr[1], typeof(string)) as string)));
         }

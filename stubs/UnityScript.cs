@@ -17,13 +17,15 @@ namespace Boo.Lang.Runtime
 namespace UnityScript.Lang
 {
     /// <summary>
-    /// UnityScript's array: made from a .NET array, indexed.
+    /// UnityScript's array: made from a .NET array, indexed, with its length.
     /// </summary>
     public class Array
     {
         readonly System.Collections.ArrayList items = new System.Collections.ArrayList();
 
         public object this[int index] => items[index];
+
+        public int length => items.Count;
 
         public static implicit operator Array(System.Array array)
         {
