@@ -18,14 +18,14 @@ public class BackHome : MonoBehaviour
         // Alpha goes back to opaque every frame, so the 0.1 press tint shows only on the frame of
         // the press.
         var c = guiTexture.color;
-        c.a = ((float)(1));
+        c.a = 1;
         guiTexture.color = c;
         // if clicked
         if ((Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition)) && (!clicked))
         {
             // change button alpha to see result
             var _c = guiTexture.color;
-            _c.a = ((float)(0.1f));
+            _c.a = 0.1f;
             guiTexture.color = _c;
             // execute action on button
             ChargeScene(SceneToLoad);
@@ -42,7 +42,7 @@ public class BackHome : MonoBehaviour
 
                     // change button alpha
                     var c_ = guiTexture.color;
-                    c_.a = ((float)(0.1f));
+                    c_.a = 0.1f;
                     guiTexture.color = c_;
 
                     // execute action on button
@@ -60,7 +60,7 @@ public class BackHome : MonoBehaviour
     {
         ClickSound.Play();
         // Restores normal time so the next scene does not start with a stopped or scaled clock.
-        Time.timeScale = ((float)(1));
+        Time.timeScale = 1;
 	    GameManager.levelToLoad = SceneToLoad;
 	    Application.LoadLevel("HOME");
     }

@@ -16,12 +16,12 @@ public class ClosePause : MonoBehaviour
     {
         // Opaque at rest. A press dims the button to 0.1 for that frame only.
         var c = guiTexture.color;
-        c.a = ((float)(1));
+        c.a = 1;
         guiTexture.color = c;
         if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition) && !clicked)
         {
             var _c = guiTexture.color;
-            _c.a = ((float)(0.1f));
+            _c.a = 0.1f;
             guiTexture.color = _c;
              
             UnpauseGame();
@@ -37,7 +37,7 @@ public class ClosePause : MonoBehaviour
                     clicked = true;
                     
                     var c_ = guiTexture.color;
-                    c_.a = ((float)(0.1f));
+                    c_.a = 0.1f;
                     guiTexture.color = c_;
                      
                     UnpauseGame();
@@ -53,7 +53,7 @@ public class ClosePause : MonoBehaviour
     public virtual void UnpauseGame ()
     {
         ClickSound.Play();
-        Time.timeScale = ((float)(1));
+        Time.timeScale = 1;
         pausePanel.gameObject.SetActive(false);
         clicked = false;
     }

@@ -15,7 +15,7 @@ public class EndZone : MonoBehaviour
 	public virtual void Start () 
 	{
 	   levelmanager = GameObject.Find("Game").GetComponent(typeof(LevelManager)) as LevelManager;
-	   car = GameObject.Find("Kooper") as GameObject;
+	   car = GameObject.Find("Kooper");
 	}
 
 	public virtual void Update () 

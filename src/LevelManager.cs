@@ -36,6 +36,6 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public virtual void endGame()
     {
-        Time.timeScale = ((float)(0));
+        Time.timeScale = 0;
     }
 }

@@ -18,13 +18,13 @@ public class LoadSceneBT : MonoBehaviour
     {
         // Alpha is reset each frame, so the 0.1 press tint lasts one frame.
         var c = guiTexture.color;
-        c.a = ((float)(1));
+        c.a = 1;
         guiTexture.color = c;
         if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition) && !clicked)
         {
             clicked = true;
             var _c = guiTexture.color;
-            _c.a = ((float)(0.1f));
+            _c.a = 0.1f;
             guiTexture.color = _c;
 
             // Read by chartboostINIT on Android.
@@ -42,7 +42,7 @@ public class LoadSceneBT : MonoBehaviour
                     clicked = true;
                     
                     var c_ = guiTexture.color;
-                    c_.a = ((float)(0.1f));
+                    c_.a = 0.1f;
                     guiTexture.color = c_;
 
                     GameManager.chart = true;

@@ -23,7 +23,7 @@ public class MenuCreator : MonoBehaviour
     {
         int nbCol2 = (int)nbCol;
 
-        for (var i = 0u; (i < nbBt); i = ((uint)((i) + (1))))
+        for (var i = 0; i < nbBt; i++)
         {
             // positions
             float x = (bx + (largeurBT * ((i) % (nbCol2))));
@@ -35,7 +35,7 @@ public class MenuCreator : MonoBehaviour
             player1Base = (GameObject)Instantiate(Resources.Load("BtContainer"), new Vector3(x, y, 0), Quaternion.identity);
             // Level numbers start at 1 and are offset by page. GameManager.level is indexed by
             // number minus one, so it needs at least nbBt+page entries.
-            var count = (int)((((i) + (1))) + (page));
+            var count = (int)(i + 1 + page);
             var istring = (count).ToString();
             player1Base.name = istring;
             // Get childs for Level Text

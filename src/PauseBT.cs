@@ -19,22 +19,22 @@ public class PauseBT : MonoBehaviour
     public virtual void Start()
     {
         // Activates only the camera at index count, so count must be a valid index.
-        for (int i = 0; i < GameCamera.Length; i++) { if ((count == i)) {(GameCamera[i] as Camera).camera.active = true;} else {(GameCamera[i] as Camera).camera.active = false;} }
+        for (int i = 0; i < GameCamera.Length; i++) { if (count == i) {GameCamera[i].camera.active = true;} else {GameCamera[i].camera.active = false;} }
     }
 
     public virtual void Update()
     {
         // Field of view is 90 minus the distance to the target. For example, 30 units gives 60.
-        var distance = Vector3.Distance((GameCamera[count] as Camera).transform.position, target.transform.position);
-        (GameCamera[count] as Camera).camera.fieldOfView = ((80 - (distance)) + (10));
+        var distance = Vector3.Distance(GameCamera[count].transform.position, target.transform.position);
+        GameCamera[count].camera.fieldOfView = (80 - distance) + 10;
         // Half-transparent at rest. A press shows 0.1 for one frame.
         var c = guiTexture.color;
-        c.a = ((float)(0.5f));
+        c.a = 0.5f;
         guiTexture.color = c;
         if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition) && !clicked)
         {
             var _c = guiTexture.color;
-            _c.a = ((float)(0.1f));
+            _c.a = 0.1f;
             guiTexture.color = _c;
             
             StartCoroutine(pauseGame());
@@ -48,7 +48,7 @@ public class PauseBT : MonoBehaviour
                 if (((touch.phase == TouchPhase.Began) && (!clicked)) && (!clicked))
                 {
                     var c_ = guiTexture.color;
-                    c_.a = ((float)(0.1f));
+                    c_.a = 0.1f;
                     guiTexture.color = c_;
                     
 
@@ -72,7 +72,7 @@ public class PauseBT : MonoBehaviour
             count++;
             if ((count) > ((GameCamera.Length) - (1)))
                 count = 0;
-            for (int i = 0; i < GameCamera.Length; i++) { if ((count == i)) {(GameCamera[i] as Camera).camera.active = true;} else {(GameCamera[i] as Camera).camera.active = false;} }
+            for (int i = 0; i < GameCamera.Length; i++) { if (count == i) {GameCamera[i].camera.active = true;} else {GameCamera[i].camera.active = false;} }
             yield return new WaitForSeconds(0.83f);
             change = false;
         }

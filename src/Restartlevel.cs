@@ -15,12 +15,12 @@ public class Restartlevel : MonoBehaviour
     {
         var c = guiTexture.color;
         // Half-transparent at rest, dimmed to 0.1 on the frame of a press.
-        c.a = ((float)(0.5f));
+        c.a = 0.5f;
         guiTexture.color = c;
         if (Input.GetMouseButton(0) && guiTexture.HitTest(Input.mousePosition) && !clicked)
         {
             var _c = guiTexture.color;
-            _c.a = ((float)(0.1f));
+            _c.a = 0.1f;
             guiTexture.color = _c;
             
             restartLevel();
@@ -36,7 +36,7 @@ public class Restartlevel : MonoBehaviour
                     clicked = true;
                     
                     var c_ = guiTexture.color;
-                    c_.a = ((float)(0.1f));
+                    c_.a = 0.1f;
                     guiTexture.color = c_;
                     restartLevel();
                 }
@@ -53,7 +53,7 @@ public class Restartlevel : MonoBehaviour
         ClickSound.Play();
         // WaitForSeconds in the loading scene uses scaled time and would never finish at timeScale
         // 0.
-        Time.timeScale = ((float)(1));
+        Time.timeScale = 1;
         Application.LoadLevel("loading");
     }
 }

@@ -33,11 +33,11 @@ public class getAutoPromo : MonoBehaviour
             var delimiters = new string[]{"###"};
             Array arr = new Array();
             // A reply without ### yields a single piece: the coroutine then stops with no banner.
-            arr = ((Array)(ts.Split(delimiters, System.StringSplitOptions.None)));
+            arr = ts.Split(delimiters, System.StringSplitOptions.None);
             if (arr.length < 2)
                 yield break;
-            marketurl = ((string)((RuntimeServices.Coerce(arr[0], typeof(string)) as string)));
-            picurl = ((string)((RuntimeServices.Coerce(arr[1], typeof(string)) as string)));
+            marketurl = RuntimeServices.Coerce(arr[0], typeof(string)) as string;
+            picurl = RuntimeServices.Coerce(arr[1], typeof(string)) as string;
         }
         else
             Debug.Log(RuntimeServices.op_Addition("WWW Error: ", www.error));
@@ -48,7 +48,7 @@ public class getAutoPromo : MonoBehaviour
         Debug.Log("Loading assigné");
         yield return(wwwtexture);
         Debug.Log("Yield terminié");
-        banniere.guiTexture.texture = ((Texture)((wwwtexture.texture as Texture)));
+        banniere.guiTexture.texture = wwwtexture.texture;
         banniere.gameObject.SetActive(true);
         // Update ignores all input until this is set.
         hasloaded = true;
@@ -61,7 +61,7 @@ public class getAutoPromo : MonoBehaviour
         {
             //alpha 1 if neutral
             var c = guiTexture.color;
-            c.a = ((float)(1));
+            c.a = 1;
             guiTexture.color = c;
             // Detect touch (mobile/iphone)
             foreach (var touch in Input.touches)
@@ -71,7 +71,7 @@ public class getAutoPromo : MonoBehaviour
                     if (((touch.phase == TouchPhase.Began)))
                     {
                         var _c = guiTexture.color;
-                        _c.a = ((float)(0.2f));
+                        _c.a = 0.2f;
                         guiTexture.color = _c;
 
                         // hasClicked is never cleared, so the store page opens at most once per
@@ -90,7 +90,7 @@ public class getAutoPromo : MonoBehaviour
             {
                 // change button alpha to see result
                 var c_ = guiTexture.color;
-                c_.a = ((float)(0.1f));
+                c_.a = 0.1f;
                 guiTexture.color = c_;
 
                 if (!hasClicked)

@@ -18,7 +18,7 @@ public class opendorrara : MonoBehaviour
     {
         //alpha 1 if neutral
         var c = guiTexture.color;
-        c.a = ((float)(1));
+        c.a = 1;
         guiTexture.color = c;
         // Detect touch (mobile/iphone)
         foreach (var touch in Input.touches)
@@ -28,7 +28,7 @@ public class opendorrara : MonoBehaviour
                 if (((touch.phase == TouchPhase.Began)))
                 {
                     var _c = guiTexture.color;
-                    _c.a = ((float)(0.2f));
+                    _c.a = 0.2f;
                     guiTexture.color = _c;
 
                     // Once set, hasClicked stays true for the lifetime of this component.
@@ -43,7 +43,7 @@ public class opendorrara : MonoBehaviour
         {
             // change button alpha to see result
             var c_ = guiTexture.color;
-            c_.a = ((float)(0.1f));
+            c_.a = 0.1f;
             guiTexture.color = c_;
 
             if (!hasClicked)
