@@ -29,10 +29,8 @@ public class MenuCreator : MonoBehaviour
             float x = (bx + (largeurBT * ((i) % (nbCol2))));
             float y = (by - (hauteurBT * Mathf.RoundToInt(((i) / (nbCol2)))));
 
-            GameObject player1Base = null;
-
             // Setup Background of the slot
-            player1Base = (GameObject)Instantiate(Resources.Load("BtContainer"), new Vector3(x, y, 0), Quaternion.identity);
+            GameObject player1Base = (GameObject)Instantiate(Resources.Load("BtContainer"), new Vector3(x, y, 0), Quaternion.identity);
             // Level numbers start at 1 and are offset by page. GameManager.level is indexed by
             // number minus one, so it needs at least nbBt+page entries.
             var count = (int)(i + 1 + page);

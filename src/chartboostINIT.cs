@@ -9,17 +9,16 @@ public class chartboostINIT : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        var bool_ = true;
         if (Application.platform == RuntimePlatform.Android)
         {
             if (!GameManager.chart)
                 return;
-            if (GameManager.chart == bool_)
+            if (GameManager.chart)
             {
                 if (!GameManager.admob)
                     GameManager.admob = true;
                 else
-                if (GameManager.admob == bool_)
+                if (GameManager.admob)
                 {
                 }
             }

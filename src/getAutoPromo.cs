@@ -31,9 +31,8 @@ public class getAutoPromo : MonoBehaviour
         {
             string ts = www.text;
             var delimiters = new string[]{"###"};
-            Array arr = new Array();
             // A reply without ### yields a single piece: the coroutine then stops with no banner.
-            arr = ts.Split(delimiters, System.StringSplitOptions.None);
+            Array arr = ts.Split(delimiters, System.StringSplitOptions.None);
             if (arr.length < 2)
                 yield break;
             marketurl = RuntimeServices.Coerce(arr[0], typeof(string)) as string;
