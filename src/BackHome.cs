@@ -36,7 +36,7 @@ public class BackHome : MonoBehaviour
         {
             if (guiTexture.HitTest(touch.position))
             {
-                if (((touch.phase == TouchPhase.Began) && (!clicked)) && (!clicked))
+                if (touch.phase == TouchPhase.Began && !clicked)
                 {
                     clicked = true;
 

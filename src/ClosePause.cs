@@ -32,7 +32,7 @@ public class ClosePause : MonoBehaviour
         {
             if (guiTexture.HitTest(touch.position))
             {
-                if (((touch.phase == TouchPhase.Began) && (!clicked)) && (!clicked))
+                if (touch.phase == TouchPhase.Began && !clicked)
                 {
                     clicked = true;
                     

@@ -37,7 +37,7 @@ public class LoadSceneBT : MonoBehaviour
         {
             if (guiTexture.HitTest(touch.position))
             {
-                if (((touch.phase == TouchPhase.Began) && (!clicked)) && (!clicked))
+                if (touch.phase == TouchPhase.Began && !clicked)
                 {
                     clicked = true;
                     

@@ -45,7 +45,7 @@ public class PauseBT : MonoBehaviour
         {
             if (guiTexture.HitTest(touch.position))
             {
-                if (((touch.phase == TouchPhase.Began) && (!clicked)) && (!clicked))
+                if (touch.phase == TouchPhase.Began && !clicked)
                 {
                     var c_ = guiTexture.color;
                     c_.a = 0.1f;

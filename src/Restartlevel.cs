@@ -31,7 +31,7 @@ public class Restartlevel : MonoBehaviour
         {
             if (guiTexture.HitTest(touch.position))
             {
-                if (((touch.phase == TouchPhase.Began) && (!clicked)) && (!clicked))
+                if (touch.phase == TouchPhase.Began && !clicked)
                 {
                     clicked = true;
                     

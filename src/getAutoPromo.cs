@@ -67,7 +67,7 @@ public class getAutoPromo : MonoBehaviour
             {
                 if (guiTexture.HitTest(touch.position))
                 {
-                    if (((touch.phase == TouchPhase.Began)))
+                    if (touch.phase == TouchPhase.Began)
                     {
                         var _c = guiTexture.color;
                         _c.a = 0.2f;

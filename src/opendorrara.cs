@@ -25,7 +25,7 @@ public class opendorrara : MonoBehaviour
         {
             if (guiTexture.HitTest(touch.position))
             {
-                if (((touch.phase == TouchPhase.Began)))
+                if (touch.phase == TouchPhase.Began)
                 {
                     var _c = guiTexture.color;
                     _c.a = 0.2f;
