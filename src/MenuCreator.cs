@@ -30,14 +30,14 @@ public class MenuCreator : MonoBehaviour
             float y = (by - (hauteurBT * Mathf.RoundToInt(((i) / (nbCol2)))));
 
             // Setup Background of the slot
-            GameObject player1Base = (GameObject)Instantiate(Resources.Load("BtContainer"), new Vector3(x, y, 0), Quaternion.identity);
+            GameObject slot = (GameObject)Instantiate(Resources.Load("BtContainer"), new Vector3(x, y, 0), Quaternion.identity);
             // Level numbers start at 1 and are offset by page. GameManager.level is indexed by
             // number minus one, so it needs at least nbBt+page entries.
             var count = (int)(i + 1 + page);
             var istring = (count).ToString();
-            player1Base.name = istring;
+            slot.name = istring;
             // Get childs for Level Text
-            var childs = player1Base.GetComponentsInChildren<TextMesh>();
+            var childs = slot.GetComponentsInChildren<TextMesh>();
 
             // Get TextMesh from childs
             TextMesh levelText = null;
@@ -59,8 +59,8 @@ public class MenuCreator : MonoBehaviour
                 levelText.gameObject.SetActive(false);
 
             // name the child
-            var child2 = GameObject.Find((RuntimeServices.op_Addition(istring, "/BtBase")));
-            child2.name = istring;
+            var btBase = GameObject.Find((RuntimeServices.op_Addition(istring, "/BtBase")));
+            btBase.name = istring;
 
             // Enter text into level label (i)
             levelText.text = (count).ToString();

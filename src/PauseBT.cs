@@ -37,7 +37,7 @@ public class PauseBT : MonoBehaviour
             _c.a = 0.1f;
             guiTexture.color = _c;
             
-            StartCoroutine(pauseGame());
+            StartCoroutine(switchCamera());
         }
 
         // Detect touch (mobile)
@@ -52,7 +52,7 @@ public class PauseBT : MonoBehaviour
                     guiTexture.color = c_;
                     
 
-                    StartCoroutine(pauseGame());
+                    StartCoroutine(switchCamera());
                 }
             }
         }
@@ -62,7 +62,7 @@ public class PauseBT : MonoBehaviour
     /// Moves to the next camera, wraps to 0 after the last, and enables only that one. change
     /// blocks repeats for 0.83 seconds, since a held press starts this coroutine every frame.
     /// </summary>
-    public virtual IEnumerator pauseGame()
+    public virtual IEnumerator switchCamera()
     {
         if (!change)
         {
